@@ -517,7 +517,7 @@ namespace TORTEZA.MessagingHelper
                         l_wordNumber = "Second ";
                         break;
                     case "3":
-                        l_wordNumber = "Third";
+                        l_wordNumber = "Third ";
                         break;
                     case "4":
                         l_wordNumber = "Fourth ";
