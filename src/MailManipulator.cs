@@ -62,13 +62,14 @@ namespace TORTEZA.MessagingHelper
                     
                     // Image files the converter wrote while building the document are deleted
                     // afterwards. Only files that still exist under a non-empty name are removed.
-                    foreach (IRtfConvertedImageInfo convImage in imageConv.ConvertedImages)
-                    {
-                        if (!String.IsNullOrEmpty(convImage.FileName) && File.Exists(convImage.FileName))
+                    if (imageConv != null)
+                        foreach (IRtfConvertedImageInfo convImage in imageConv.ConvertedImages)
                         {
-                            File.Delete(convImage.FileName);
+                            if (!String.IsNullOrEmpty(convImage.FileName) && File.Exists(convImage.FileName))
+                            {
+                                File.Delete(convImage.FileName);
+                            }
                         }
-                    }
                 }
                 catch
                 {                    
@@ -153,9 +154,9 @@ namespace TORTEZA.MessagingHelper
                 }
 
                   
-               recurrenceStartDate = m_oRec.RecurrenceStartDate;
                 if (m_oRec != null)
                 {
+                    recurrenceStartDate = m_oRec.RecurrenceStartDate;
                     // The pattern is matched by its lower-cased name. A pattern outside daily,
                     // weekly, monthly and yearly leaves the sentence null, and that null is still
                     // written to the item below.

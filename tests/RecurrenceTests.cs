@@ -76,15 +76,15 @@ namespace TORTEZA.MessagingHelper.Tests
         }
 
         [Fact]
-        public void AppointmentWithoutRecurrence_KeepsItsTextAndLogsAnError()
+        public void AppointmentWithoutRecurrence_GetsNoSentenceAndLogsNoError()
         {
-            AppointmentItem l_item = new AppointmentItem { Start = m_start, End = m_end, RecurrenceString = "unchanged" };
+            AppointmentItem l_item = new AppointmentItem { Start = m_start, End = m_end, RecurrenceString = "old" };
             int l_errorsBefore = LogCapture.ErrorCount("MailManipulator ===> SetRecurrenceString ");
 
             new MailManipulator().SetRecurrenceString(ref l_item);
 
-            Assert.Equal("unchanged", l_item.RecurrenceString);
-            Assert.True(LogCapture.ErrorCount("MailManipulator ===> SetRecurrenceString ") > l_errorsBefore);
+            Assert.Null(l_item.RecurrenceString);
+            Assert.Equal(l_errorsBefore, LogCapture.ErrorCount("MailManipulator ===> SetRecurrenceString "));
         }
     }
 }
