@@ -118,14 +118,14 @@ namespace TORTEZA.MessagingHelper
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetRecurrenceString(ref object p_objAppointmentItem)
         {
-            TORTEZA.SysMessagingItems.Recurrence m_oRec = null;
+            TORTEZA.SysMessagingItems.Recurrence l_oRec = null;
             string l_sRecString = null;
             DateTime recurrenceStartDate,recurrenceEndDate;
             Daily recDaily = null;
             Weekly recWeekly = null;
             Monthly recmonthly = null;
             Yearly recYearly = null;
-            string m_TimeView = null;
+            string l_sTimeView = null;
             TORTEZA.SysMessagingItems.AppointmentItem l_oItem = null;
             TORTEZA.SysMessagingItems.TaskItem l_oTaskItem = null;
             try
@@ -144,31 +144,31 @@ namespace TORTEZA.MessagingHelper
                     // The time span is built once and shared by every sentence. For example, a
                     // 9:00 to 10:00 appointment gives "9:00 AM to 10:00 AM" in the current
                     // culture's short time format.
-                    m_TimeView = l_oItem.Start.ToShortTimeString() + " to " + l_oItem.End.ToShortTimeString();
-                    m_oRec = l_oItem.RecurrenceObject;
+                    l_sTimeView = l_oItem.Start.ToShortTimeString() + " to " + l_oItem.End.ToShortTimeString();
+                    l_oRec = l_oItem.RecurrenceObject;
                 }
                 else if (l_oTaskItem != null)
                 {
-                    m_TimeView = l_oTaskItem.StartDate.ToShortTimeString() + " to " + l_oTaskItem.EndDate.ToShortTimeString();
-                    m_oRec = l_oTaskItem.ObjectRecurrence;
+                    l_sTimeView = l_oTaskItem.StartDate.ToShortTimeString() + " to " + l_oTaskItem.EndDate.ToShortTimeString();
+                    l_oRec = l_oTaskItem.ObjectRecurrence;
                 }
 
                   
-                if (m_oRec != null)
+                if (l_oRec != null)
                 {
-                    recurrenceStartDate = m_oRec.RecurrenceStartDate;
+                    recurrenceStartDate = l_oRec.RecurrenceStartDate;
                     // The pattern is matched by its lower-cased name. A pattern outside daily,
                     // weekly, monthly and yearly leaves the sentence null, and that null is still
                     // written to the item below.
-                    string l_sRec = m_oRec.RecurrencePattern.ToString();
+                    string l_sRec = l_oRec.RecurrencePattern.ToString();
                     if (l_sRec.ToLower().Equals("daily"))
                     {
-                        recDaily = m_oRec.DailyRecurrence;
+                        recDaily = l_oRec.DailyRecurrence;
                         if (recDaily.NoEndDate)
                         {
                             if (recDaily.EveryWeekDay)
                             {
-                                l_sRecString = "Occurs every weekday effective " + recurrenceStartDate.ToShortDateString() + " from " + m_TimeView;
+                                l_sRecString = "Occurs every weekday effective " + recurrenceStartDate.ToShortDateString() + " from " + l_sTimeView;
                             }
                             else
                             {
@@ -176,14 +176,14 @@ namespace TORTEZA.MessagingHelper
                                 // An interval of 1 or less uses the singular wording ("every
                                 // day"). Above 1, the count is spelled out, as in "every 3 days".
                                 if (lInt > 1)
-                                    l_sRecString = "Occurs every " + lInt.ToString() + " days effective " + recurrenceStartDate.ToShortDateString() + " from " + m_TimeView;
+                                    l_sRecString = "Occurs every " + lInt.ToString() + " days effective " + recurrenceStartDate.ToShortDateString() + " from " + l_sTimeView;
                                 else
-                                    l_sRecString = "Occurs every day effective " + recurrenceStartDate.ToShortDateString() + " from " + m_TimeView;
+                                    l_sRecString = "Occurs every day effective " + recurrenceStartDate.ToShortDateString() + " from " + l_sTimeView;
                             }
                         }
                         else
                         {
-                            recurrenceEndDate = m_oRec.RecurrenceEndDate;
+                            recurrenceEndDate = l_oRec.RecurrenceEndDate;
                             
 
                             if (recDaily.EveryWeekDay)
@@ -192,9 +192,9 @@ namespace TORTEZA.MessagingHelper
                                 // day at different times counts as equal. In that case the
                                 // "effective ... until ..." range is left out of the sentence.
                                 if (recurrenceStartDate.ToShortDateString() != recurrenceEndDate.ToShortDateString())
-                                    l_sRecString = "Occurs every weekday effective " + recurrenceStartDate.ToShortDateString() + " until " + recurrenceEndDate.ToShortDateString() + " from " + m_TimeView;
+                                    l_sRecString = "Occurs every weekday effective " + recurrenceStartDate.ToShortDateString() + " until " + recurrenceEndDate.ToShortDateString() + " from " + l_sTimeView;
                                 else
-                                    l_sRecString = "Occurs every weekday from " + m_TimeView;
+                                    l_sRecString = "Occurs every weekday from " + l_sTimeView;
 
                             }
                             else
@@ -203,24 +203,24 @@ namespace TORTEZA.MessagingHelper
                                 if (lInt > 1)
                                 {
                                     if (recurrenceStartDate.ToShortDateString() != recurrenceEndDate.ToShortDateString())
-                                        l_sRecString = "Occurs every " + lInt.ToString() + " days effective " + recurrenceStartDate.ToShortDateString() + " until " + recurrenceEndDate.ToShortDateString() + " from " + m_TimeView;
+                                        l_sRecString = "Occurs every " + lInt.ToString() + " days effective " + recurrenceStartDate.ToShortDateString() + " until " + recurrenceEndDate.ToShortDateString() + " from " + l_sTimeView;
                                     else
-                                        l_sRecString = "Occurs every " + lInt.ToString() + " days from " + m_TimeView;
+                                        l_sRecString = "Occurs every " + lInt.ToString() + " days from " + l_sTimeView;
 
                                 }
                                 else
                                 {
                                     if (recurrenceStartDate.ToShortDateString() != recurrenceEndDate.ToShortDateString())
-                                        l_sRecString = "Occurs every day effective " + recurrenceStartDate.ToShortDateString() + " until " + recurrenceEndDate.ToShortDateString() + " from " + m_TimeView;
+                                        l_sRecString = "Occurs every day effective " + recurrenceStartDate.ToShortDateString() + " until " + recurrenceEndDate.ToShortDateString() + " from " + l_sTimeView;
                                     else
-                                        l_sRecString = "Occurs every day from " + m_TimeView;
+                                        l_sRecString = "Occurs every day from " + l_sTimeView;
                                 }
                             }
                         }
                     }
                     else if (l_sRec.ToLower().Equals("weekly"))
                     {
-                        recWeekly = m_oRec.WeeklyRecurrence;
+                        recWeekly = l_oRec.WeeklyRecurrence;
 
                         int lInt = recWeekly.Interval;
                         string lsWeekDays = recWeekly.WeekDays;
@@ -231,32 +231,32 @@ namespace TORTEZA.MessagingHelper
                         if (recWeekly.NoEndDate)
                         {
                             if (lInt > 1)
-                                l_sRecString = "Occurs every " + lInt.ToString() + " weeks on " + lsWeekDays + " effective " + recurrenceStartDate.ToShortDateString() + " from " + m_TimeView;
+                                l_sRecString = "Occurs every " + lInt.ToString() + " weeks on " + lsWeekDays + " effective " + recurrenceStartDate.ToShortDateString() + " from " + l_sTimeView;
                             else
-                                l_sRecString = "Occurs every " + lsWeekDays + " effective " + recurrenceStartDate.ToShortDateString() + " from " + m_TimeView;
+                                l_sRecString = "Occurs every " + lsWeekDays + " effective " + recurrenceStartDate.ToShortDateString() + " from " + l_sTimeView;
                         }
                         else
                         {
-                            recurrenceEndDate = m_oRec.RecurrenceEndDate;
+                            recurrenceEndDate = l_oRec.RecurrenceEndDate;
                             if (lInt > 1)
                             {
                                 if (recurrenceStartDate.ToShortDateString() != recurrenceEndDate.ToShortDateString())
-                                    l_sRecString = "Occurs every " + lInt.ToString() + " weeks on " + lsWeekDays + " effective " + recurrenceStartDate.ToShortDateString() + " until " + recurrenceEndDate.ToShortDateString() + " from " + m_TimeView;
+                                    l_sRecString = "Occurs every " + lInt.ToString() + " weeks on " + lsWeekDays + " effective " + recurrenceStartDate.ToShortDateString() + " until " + recurrenceEndDate.ToShortDateString() + " from " + l_sTimeView;
                                 else
-                                    l_sRecString = "Occurs every " + lInt.ToString() + " weeks on " + lsWeekDays + " from " + m_TimeView;
+                                    l_sRecString = "Occurs every " + lInt.ToString() + " weeks on " + lsWeekDays + " from " + l_sTimeView;
                             }
                             else
                             {
                                 if (recurrenceStartDate.ToShortDateString() != recurrenceEndDate.ToShortDateString())
-                                    l_sRecString = "Occurs every " + lsWeekDays + " effective " + recurrenceStartDate.ToShortDateString() + " until " + recurrenceEndDate.ToShortDateString() + " from " + m_TimeView;
+                                    l_sRecString = "Occurs every " + lsWeekDays + " effective " + recurrenceStartDate.ToShortDateString() + " until " + recurrenceEndDate.ToShortDateString() + " from " + l_sTimeView;
                                 else
-                                    l_sRecString = "Occurs every " + lsWeekDays + " from " + m_TimeView;
+                                    l_sRecString = "Occurs every " + lsWeekDays + " from " + l_sTimeView;
                             }
                         }
                     }
                     else if (l_sRec.ToLower().Equals("monthly"))
                     {
-                        recmonthly = m_oRec.MonthlyRecurrence;
+                        recmonthly = l_oRec.MonthlyRecurrence;
                         TORTEZA.SysMessagingItems.RecSubType recSubType = recmonthly.RecSubType;
                         int lInt = recmonthly.Interval;
 
@@ -269,11 +269,11 @@ namespace TORTEZA.MessagingHelper
                             {
                                 if (lInt > 1)
                                 {
-                                    l_sRecString = "Occurs day " + recmonthly.DayOfMonth + " of every " + lInt.ToString() + " months effective " + recurrenceStartDate.ToShortDateString() + " from " + m_TimeView;
+                                    l_sRecString = "Occurs day " + recmonthly.DayOfMonth + " of every " + lInt.ToString() + " months effective " + recurrenceStartDate.ToShortDateString() + " from " + l_sTimeView;
                                 }
                                 else
                                 {
-                                    l_sRecString = "Occurs day " + recmonthly.DayOfMonth + " of every months effective " + recurrenceStartDate.ToShortDateString() + " from " + m_TimeView;
+                                    l_sRecString = "Occurs day " + recmonthly.DayOfMonth + " of every months effective " + recurrenceStartDate.ToShortDateString() + " from " + l_sTimeView;
                                 }
                             }
                             else if (recSubType == RecSubType.SubTypeTwo)
@@ -291,7 +291,7 @@ namespace TORTEZA.MessagingHelper
                                     // Week_Day may hold day names or "x.N" tokens. getWeekDays
                                     // normalises both forms to names.
                                     l_Day = getWeekDays(recmonthly.Week_Day);
-                                    l_sRecString = "Occurs the " + recmonthly.RepeatforUnit + " " + l_Day + " of every " + lInt.ToString() + " months effective " + recurrenceStartDate.ToShortDateString() + " from " + m_TimeView;
+                                    l_sRecString = "Occurs the " + recmonthly.RepeatforUnit + " " + l_Day + " of every " + lInt.ToString() + " months effective " + recurrenceStartDate.ToShortDateString() + " from " + l_sTimeView;
 
                                 }
                                 else
@@ -301,29 +301,29 @@ namespace TORTEZA.MessagingHelper
                                     // This is the only monthly branch that joins RepeatforUnit and
                                     // the day with no space between them. GetStringFromNumber's
                                     // trailing space is what separates the two words here.
-                                    l_sRecString = "Occurs the " + recmonthly.RepeatforUnit + l_Day + " of every  months effective  " + recurrenceStartDate.ToShortDateString() + " from " + m_TimeView;
+                                    l_sRecString = "Occurs the " + recmonthly.RepeatforUnit + l_Day + " of every  months effective  " + recurrenceStartDate.ToShortDateString() + " from " + l_sTimeView;
                                 }
                             }
                         }
 
                         else
                         {
-                            recurrenceEndDate = m_oRec.RecurrenceEndDate;
+                            recurrenceEndDate = l_oRec.RecurrenceEndDate;
                             if (recSubType == RecSubType.SubTypeOne)
                             {
                                 if (lInt > 1)
                                 {
                                     if (recurrenceStartDate.ToShortDateString() != recurrenceEndDate.ToShortDateString())
-                                        l_sRecString = "Occurs day " + recmonthly.DayOfMonth + " of every " + lInt.ToString() + " months effective " + recurrenceStartDate.ToShortDateString() + " until " + recurrenceEndDate.ToShortDateString() + " from " + m_TimeView;
+                                        l_sRecString = "Occurs day " + recmonthly.DayOfMonth + " of every " + lInt.ToString() + " months effective " + recurrenceStartDate.ToShortDateString() + " until " + recurrenceEndDate.ToShortDateString() + " from " + l_sTimeView;
                                     else
-                                        l_sRecString = "Occurs day " + recmonthly.DayOfMonth + " of every " + lInt.ToString() + " months from " + m_TimeView;
+                                        l_sRecString = "Occurs day " + recmonthly.DayOfMonth + " of every " + lInt.ToString() + " months from " + l_sTimeView;
                                 }
                                 else
                                 {
                                     if (recurrenceStartDate.ToShortDateString() != recurrenceEndDate.ToShortDateString())
-                                        l_sRecString = "Occurs day " + recmonthly.DayOfMonth + " of every  months effective " + recurrenceStartDate.ToShortDateString() + " until " + recurrenceEndDate.ToShortDateString() + " from " + m_TimeView;
+                                        l_sRecString = "Occurs day " + recmonthly.DayOfMonth + " of every  months effective " + recurrenceStartDate.ToShortDateString() + " until " + recurrenceEndDate.ToShortDateString() + " from " + l_sTimeView;
                                     else
-                                        l_sRecString = "Occurs day " + recmonthly.DayOfMonth + " of every  months from " + m_TimeView;
+                                        l_sRecString = "Occurs day " + recmonthly.DayOfMonth + " of every  months from " + l_sTimeView;
                                 }
                             }
                             else if (recSubType == RecSubType.SubTypeTwo)
@@ -338,9 +338,9 @@ namespace TORTEZA.MessagingHelper
                                     l_Day = getWeekDays(recmonthly.Week_Day);
 
                                     if (recurrenceStartDate.ToShortDateString() != recurrenceEndDate.ToShortDateString())
-                                        l_sRecString = "Occurs the " + recmonthly.RepeatforUnit + " " + l_Day + " of every " + lInt.ToString() + " months effective " + recurrenceStartDate.ToShortDateString() + " until " + recurrenceEndDate.ToShortDateString() + " from " + m_TimeView;
+                                        l_sRecString = "Occurs the " + recmonthly.RepeatforUnit + " " + l_Day + " of every " + lInt.ToString() + " months effective " + recurrenceStartDate.ToShortDateString() + " until " + recurrenceEndDate.ToShortDateString() + " from " + l_sTimeView;
                                     else
-                                        l_sRecString = "Occurs the " + recmonthly.RepeatforUnit + " " + l_Day + " of every " + lInt.ToString() + " months from " + m_TimeView;
+                                        l_sRecString = "Occurs the " + recmonthly.RepeatforUnit + " " + l_Day + " of every " + lInt.ToString() + " months from " + l_sTimeView;
 
                                 }
                                 else
@@ -348,16 +348,16 @@ namespace TORTEZA.MessagingHelper
                                     string l_Day = "";
                                     l_Day = getWeekDays(recmonthly.Week_Day);
                                     if (recurrenceStartDate.ToShortDateString() != recurrenceEndDate.ToShortDateString())
-                                        l_sRecString = "Occurs the " + recmonthly.RepeatforUnit + " " + l_Day + " of every  months effective " + recurrenceStartDate.ToShortDateString() + " until " + recurrenceEndDate.ToShortDateString() + " from " + m_TimeView;
+                                        l_sRecString = "Occurs the " + recmonthly.RepeatforUnit + " " + l_Day + " of every  months effective " + recurrenceStartDate.ToShortDateString() + " until " + recurrenceEndDate.ToShortDateString() + " from " + l_sTimeView;
                                     else
-                                        l_sRecString = "Occurs the " + recmonthly.RepeatforUnit + " " + l_Day + " of every  months from " + m_TimeView;
+                                        l_sRecString = "Occurs the " + recmonthly.RepeatforUnit + " " + l_Day + " of every  months from " + l_sTimeView;
                                 }
                             }
                         }
                     }
                     else if (l_sRec.ToLower().Equals("yearly"))
                     {
-                        recYearly = m_oRec.YearlyRecurrence;
+                        recYearly = l_oRec.YearlyRecurrence;
                         int lInt = recYearly.Interval;
                         TORTEZA.SysMessagingItems.RecSubType recSubType = recYearly.RecSubType;
 
@@ -367,29 +367,29 @@ namespace TORTEZA.MessagingHelper
                             {
                                 // Month and weekday appear as their enum member names via
                                 // ToString.
-                                l_sRecString = "Occurs every " + recYearly.MonthOfYearEnum.ToString() + " " + recYearly.DayOfMonth + " effective " + recurrenceStartDate.ToShortDateString() + " from "+m_TimeView;
+                                l_sRecString = "Occurs every " + recYearly.MonthOfYearEnum.ToString() + " " + recYearly.DayOfMonth + " effective " + recurrenceStartDate.ToShortDateString() + " from "+l_sTimeView;
                             }
                             else
                             {
-                                l_sRecString = "Occurs the " + recYearly.RepeatforUnit + " " + recYearly.WeekDaysEnum.ToString() + " of " + recYearly.MonthOfYearEnum.ToString() + " effective " + recurrenceStartDate.ToShortDateString() + " from "+m_TimeView;
+                                l_sRecString = "Occurs the " + recYearly.RepeatforUnit + " " + recYearly.WeekDaysEnum.ToString() + " of " + recYearly.MonthOfYearEnum.ToString() + " effective " + recurrenceStartDate.ToShortDateString() + " from "+l_sTimeView;
                             }
                         }
                         else
                         {
-                            recurrenceEndDate = m_oRec.RecurrenceEndDate;
+                            recurrenceEndDate = l_oRec.RecurrenceEndDate;
                             if (recSubType == RecSubType.SubTypeOne)
                             {
                                 if (recurrenceStartDate.ToShortDateString() != recurrenceEndDate.ToShortDateString())
-                                    l_sRecString = "Occurs every " + recYearly.MonthOfYearEnum.ToString() + " " + recYearly.DayOfMonth + " effective " + recurrenceStartDate.ToShortDateString() + " until "+recurrenceEndDate.ToShortDateString()+" from "+m_TimeView;
+                                    l_sRecString = "Occurs every " + recYearly.MonthOfYearEnum.ToString() + " " + recYearly.DayOfMonth + " effective " + recurrenceStartDate.ToShortDateString() + " until "+recurrenceEndDate.ToShortDateString()+" from "+l_sTimeView;
                                 else
-                                    l_sRecString = "Occurs every " + recYearly.MonthOfYearEnum.ToString() + " " + recYearly.DayOfMonth + " from "+m_TimeView;
+                                    l_sRecString = "Occurs every " + recYearly.MonthOfYearEnum.ToString() + " " + recYearly.DayOfMonth + " from "+l_sTimeView;
                             }
                             else
                             {
                                 if (recurrenceStartDate.ToShortDateString() != recurrenceEndDate.ToShortDateString())
-                                    l_sRecString = "Occurs the " + recYearly.RepeatforUnit + " " + recYearly.WeekDaysEnum.ToString() + " of " + recYearly.MonthOfYearEnum.ToString() + " effective " + recurrenceStartDate.ToShortDateString() + " until "+recurrenceEndDate.ToShortDateString()+" from "+m_TimeView;
+                                    l_sRecString = "Occurs the " + recYearly.RepeatforUnit + " " + recYearly.WeekDaysEnum.ToString() + " of " + recYearly.MonthOfYearEnum.ToString() + " effective " + recurrenceStartDate.ToShortDateString() + " until "+recurrenceEndDate.ToShortDateString()+" from "+l_sTimeView;
                                 else
-                                    l_sRecString = "Occurs the " + recYearly.RepeatforUnit + " " + recYearly.WeekDaysEnum.ToString() + " of " + recYearly.MonthOfYearEnum.ToString() + " from "+m_TimeView;
+                                    l_sRecString = "Occurs the " + recYearly.RepeatforUnit + " " + recYearly.WeekDaysEnum.ToString() + " of " + recYearly.MonthOfYearEnum.ToString() + " from "+l_sTimeView;
                             }
                         }
                     }
@@ -409,13 +409,13 @@ namespace TORTEZA.MessagingHelper
                 m_objLogFile.Error(CLASS_NAME + " ===> SetRecurrenceString ", objExcep);
             }
             // Locals are cleared whether or not the conversion succeeded.
-            m_oRec = null;
+            l_oRec = null;
             l_sRecString = null;
             recDaily = null;
             recWeekly = null;
             recmonthly = null;
             recYearly = null;
-            m_TimeView = null;
+            l_sTimeView = null;
         }
 
 
