@@ -80,10 +80,6 @@ namespace TORTEZA.MessagingHelper
                 m_objLogFile.Error(objException.Message + "\n" + objException.StackTrace);
                 return null;
             }
-            finally
-            {
-               
-            }
 
             return rtfDocument;
         }
